@@ -7,6 +7,8 @@ public class GameplayController : MonoBehaviour
 	public UISprite skillIcon;
 	public Animation skillIconAnim;
 	public GameObject GuiInGame, GuiEndGame, GuiPauseGame, policeLight, fog;
+	// Skill parts collected in this ride toward the next charge (SkillPart).
+	public byte skillPartCount;
 
 	SoundManager soundManager;
 

@@ -10,7 +10,8 @@ namespace com.dawn.util.ads_control
         private float adsPartner_3_Weight;
         private float totalFrequency;
 
-        public enum ADS_TYPE { COMPANY, PARTNER_1, PARTNER_2, PARTNER_3, NOT_SELECTED }
+        // Partner 1 is Appflood; AdsManager sends every other value to Adunion.
+        public enum ADS_TYPE { COMPANY, PARTNER_1, PARTNER_2, PARTNER_3, NOT_SELECTED, Appflood = PARTNER_1 }
 
         public AdsData(int ads_company, int ads_partner_1, int ads_partner_2, int ads_partner_3)
         {

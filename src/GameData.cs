@@ -1,0 +1,12 @@
+/// <summary>
+/// What the scenes share: the chosen bike, the ride's score and skill charges, and the saved
+/// progress that StartGameConfig reads back.
+/// </summary>
+public static class GameData
+{
+	public static byte MOTO; // Xe dang chon, tu ShowRoomController.xe
+	public static int score, bestScore, scoreToBuyItem, skillCount, deadCount;
+	// 1 = owned. Bike 0 is owned from the start.
+	public static int[] buyXe = { 1, 0, 0, 0, 0, 0 };
+	public static GameplayController gameControl;
+}
