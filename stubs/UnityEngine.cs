@@ -21,7 +21,11 @@ namespace UnityEngine
 		// A new world: no objects, time running, no input, empty saved data.
 		public static void Reset()
 		{
-			foreach(GameObject go in objects.ToArray()) go.destroyed = true;
+			foreach(GameObject go in objects.ToArray())
+			{
+				go.destroyed = true;
+				foreach(Component c in go.components) c.destroyed = true;
+			}
 			objects.Clear();
 			contacts.Clear();
 			Time.timeScale = 1f;

@@ -9,15 +9,16 @@ using Xunit;
 // A new world for each test: no objects, empty saved data, the game's statics as at a first start.
 public static class World
 {
-	public static void Load(string scene)
+	public static void Load(string scene, byte moto = 0)
 	{
 		Engine.Reset();
-		GameData.MOTO = 0;
+		GameData.MOTO = moto;
 		GameData.score = GameData.bestScore = GameData.scoreToBuyItem = GameData.skillCount = GameData.deadCount = 0;
 		GameData.buyXe = new int[] { 1, 0, 0, 0, 0, 0 };
 		ShowRoomController.xe = 0;
 		StartGameConfig.isLoginSuccess = false;
 		AdsManager.isReceived = true;
+		AdsManager.GAME_ID = 1;
 		AdsManager.selectedAds = com.dawn.util.ads_control.AdsData.ADS_TYPE.NOT_SELECTED;
 		Adunion4Unity.Instance.bannerShowing = Adunion4Unity.Instance.fullscreenShowing = false;
 		com.dev.util.advertising.Advertisement.bannerShowing = com.dev.util.advertising.Advertisement.fullscreenShowing = false;
