@@ -34,8 +34,8 @@ public class JobTests
 		Assert.Equal(1, GameData.buyXe[3]);
 		Assert.True(StartGameConfig.isLoginSuccess);
 		Assert.NotEqual(ADS_TYPE.NOT_SELECTED, AdsManager.selectedAds);
-		Assert.Contains("preload banner", log.ToLower());
-		Assert.Contains("full-screen ad", log);
+		Assert.Matches("(preload|request) banner", log);
+		Assert.Matches("(preload|request) full-screen ad", log);
 		Host.Wait(0.2f);
 		Assert.True(Active("HaloRed"));
 		Assert.False(Active("HaloBlue"));

@@ -4,7 +4,7 @@ using Xunit;
 public class ProfileTests
 {
 	[Fact]
-	public void EachKindIsKeptEncryptedAndReadBack()
+	public void Job14_EachKindIsKeptEncryptedAndReadBack()
 	{
 		World.Load("1-Start");
 		Profile.setInt("BestScore", 1234);
