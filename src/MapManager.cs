@@ -8,7 +8,7 @@ public class MapManager : MonoBehaviour {
 	Transform player;
 	Vector3 newPos;
 	GameObject[] currentMap;
-	int mapIndex, tempMapIndex, mapIndexChange, timeLoopMap = 3;
+	int mapIndex, tempMapIndex, mapIndexChange, timeLoopMap = 3, nextMapZ = 1200;
 	float zCurrent;
 	bool flagNextMap, flagDisableOldMap;
 
@@ -37,10 +37,11 @@ public class MapManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// A new group starts when the rounded z is a multiple of 1200. The flag stops repeats
-		// while z stays on that value. tempMapIndex stays behind mapIndex until the old groups are
-		// turned off, which blocks a second switch before then.
-		if (Mathf.RoundToInt (player.position.z) % 1200 == 0 && !flagNextMap && tempMapIndex == mapIndex) {
+		// A new group starts when z passes the next multiple of 1200, however far a frame moves.
+		// tempMapIndex stays behind mapIndex until the old groups are turned off, which blocks a
+		// second switch before then.
+		if (player.position.z >= nextMapZ && !flagNextMap && tempMapIndex == mapIndex) {
+			nextMapZ += 1200;
 			flagNextMap = true;
 			// Speed rises by 5 only while the current speed plus 15 stays under 120.
 			if(player.rigidbody.velocity.magnitude + 15 < 120)

@@ -380,7 +380,11 @@ public class PlayerController : MonoBehaviour
 		isDead = true;
 		
 		GameData.gameControl.UpdateVelocity("0");
-		GameData.gameControl.EndGameStats();
+		// Bike 4 with a charge left is revived (PlayerDead), so its ride ends only at a later crash.
+		if(GameData.MOTO != 4 || GameData.skillCount <= 0)
+		{
+			GameData.gameControl.EndGameStats();
+		}
 		// Stopping the updates freezes the score at the crash.
 		StopCoroutine("UpdateScore");
 		StartCoroutine("PlayerDead");

@@ -418,6 +418,11 @@ namespace UnityEngine
 			invokes.Add(new Coroutine { name = method, resumeAt = Time.time + delay, rate = rate });
 		}
 
+		public void CancelInvoke(string method)
+		{
+			invokes.RemoveAll(c => c.name == method);
+		}
+
 		internal void StopAll()
 		{
 			coroutines.Clear();

@@ -265,6 +265,13 @@ public class JobTests
 		Assert.Equal(3, active.Length);
 		Assert.NotEqual(System.Array.IndexOf(maps, first) / 3, System.Array.IndexOf(maps, active[0]) / 3);
 		Assert.All(active, m => Assert.True(m.transform.position.z > Player.position.z - 114f));
+
+		// Under nitro a frame moves more than 1 m, and the group still takes over at 1200 m.
+		World.Load("3-Scene");
+		Host.Wait(4f);
+		Host.Hold();
+		while(Player.position.z < 1250f) Host.Wait(1f);
+		Assert.Equal(40f, PlayerController.motoSpeed);
 	}
 
 	[Fact]

@@ -28,6 +28,9 @@ public class RuleTests
 		Crash();
 		Assert.True(PlayerController.isDead);
 		Assert.True(Active("GUI End Game"));
+		// The revived ride is counted once, at its last crash.
+		Assert.Equal(GameData.score, Profile.getInt("ScoreToBuyItem"));
+		Assert.Equal("0m", Text("Best Score"));
 	}
 
 	[Fact]
