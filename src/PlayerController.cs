@@ -33,10 +33,10 @@ public class PlayerController : MonoBehaviour
 	private float playerPositionToReborn;
 	
 	
-	private float title;
+	private float tilt;
 	private float refVelocityX;
 	private float holdNitroSpeed;
-	private bool flagTitle;
+	private bool flagTilt;
 	private bool flagFly;
 	private bool disable360;
 	private bool disableNitro;
@@ -106,49 +106,49 @@ public class PlayerController : MonoBehaviour
 		{
 			// Khi người chơi nghiêng Điện thoại ra 2 hướng sẽ nghiêng xe sang trái hoặc sang phải
 			// Nghiêng 1 đoạn đủ dương để cho nhân vật sang phải
-			title = Input.acceleration.x;
+			tilt = Input.acceleration.x;
 			// A 0.1 dead zone keeps sensor noise from steering.
-			if(title > 0.1f)
+			if(tilt > 0.1f)
 			{
 				disable360 = true;
 				// Example: tilt 0.5 gives 20° yaw, -50° roll and a target sideways speed of 12.5.
-				Quaternion twist = Quaternion.Euler(0, title * 40, -title * 100);
+				Quaternion twist = Quaternion.Euler(0, tilt * 40, -tilt * 100);
 				moto.localRotation = Quaternion.Slerp(moto.localRotation, twist, 5f * Time.fixedDeltaTime);
 				// Tỷ lệ quay trái phải
-				Vector3 xe = rigidbody.velocity;
-				xe.x = Mathf.SmoothDamp(xe.x, title * 25, ref refVelocityX, 0.1f);
-				rigidbody.velocity = xe;
-				flagTitle = true;
+				Vector3 velocity = rigidbody.velocity;
+				velocity.x = Mathf.SmoothDamp(velocity.x, tilt * 25, ref refVelocityX, 0.1f);
+				rigidbody.velocity = velocity;
+				flagTilt = true;
 			}
 			// Nghiêng 1 đoạn đủ (-) để nhân vật sang trái
-			else if(title < -0.1f)
+			else if(tilt < -0.1f)
 			{
 				disable360 = true;
-				Quaternion twist = Quaternion.Euler(0, title * 40, -title * 100);
+				Quaternion twist = Quaternion.Euler(0, tilt * 40, -tilt * 100);
 				moto.localRotation = Quaternion.Slerp(moto.localRotation, twist, 5f * Time.fixedDeltaTime);
 				// Tỷ lệ quay
-				Vector3 xe = rigidbody.velocity;
-				xe.x = Mathf.SmoothDamp(xe.x, title * 25, ref refVelocityX, 0.1f);
-				rigidbody.velocity = xe;
-				flagTitle = true;
+				Vector3 velocity = rigidbody.velocity;
+				velocity.x = Mathf.SmoothDamp(velocity.x, tilt * 25, ref refVelocityX, 0.1f);
+				rigidbody.velocity = velocity;
+				flagTilt = true;
 			}
 			// Nếu hướng di chuyển khác 2 cái trên sẽ quay lại chiếc xe mặc định
 			else
 			{
 				// With no tilt, the bike eases back level. Once near 0° it snaps exactly to level,
-				// only once, using flagTitle.
+				// only once, using flagTilt.
 				if((moto.localEulerAngles.z <= -1f || moto.localEulerAngles.z >= 1f) && Mathf.Abs(moto.localEulerAngles.z) != 180f)
 				{
 					Quaternion twist = Quaternion.Euler(0, 0, 0);
 					moto.localRotation = Quaternion.Slerp(moto.localRotation, twist, 7f * Time.fixedDeltaTime);
-					Vector3 xe = rigidbody.velocity;
-					xe.x = Mathf.SmoothDamp(xe.x, 0, ref refVelocityX, 0.1f);
-					rigidbody.velocity = xe;
+					Vector3 velocity = rigidbody.velocity;
+					velocity.x = Mathf.SmoothDamp(velocity.x, 0, ref refVelocityX, 0.1f);
+					rigidbody.velocity = velocity;
 				}
-				else if(flagTitle)
+				else if(flagTilt)
 				{
 					moto.localRotation = Quaternion.Euler(0, 0, 0);
-					flagTitle = false;
+					flagTilt = false;
 				}
 			}
 		}
@@ -178,13 +178,13 @@ public class PlayerController : MonoBehaviour
 			// it is within 1.2.
 			if(rigidbody.velocity.z > motoSpeed)
 			{
-				Vector3 xe = rigidbody.velocity;
-				xe.z = Mathf.Lerp(xe.z, motoSpeed, Time.deltaTime);
-				if((xe.z - motoSpeed) <= 1.2f)
+				Vector3 velocity = rigidbody.velocity;
+				velocity.z = Mathf.Lerp(velocity.z, motoSpeed, Time.deltaTime);
+				if((velocity.z - motoSpeed) <= 1.2f)
 				{
-					xe.z = motoSpeed;
+					velocity.z = motoSpeed;
 				}
-				rigidbody.velocity = xe;
+				rigidbody.velocity = velocity;
 			}
 		}
 	}
@@ -204,9 +204,9 @@ public class PlayerController : MonoBehaviour
 			if(holdNitroSpeed < 2)
 			{
 				holdNitroSpeed += 0.2f * Time.deltaTime;
-				Vector3 xe = rigidbody.velocity;
-				xe.z = motoSpeed * holdNitroSpeed;
-				rigidbody.velocity = xe;
+				Vector3 velocity = rigidbody.velocity;
+				velocity.z = motoSpeed * holdNitroSpeed;
+				rigidbody.velocity = velocity;
 			}
 			// Khi chạm vào màn hình
 			if(Input.GetTouch(0).phase == TouchPhase.Began)
@@ -280,9 +280,9 @@ public class PlayerController : MonoBehaviour
 			antiDoubleFly = false;
 			
 			disable360 = false;
-			Vector3 xe = transform.position;
-			xe.y = 0.2655827f;
-			transform.position = xe;
+			Vector3 position = transform.position;
+			position.y = 0.2655827f;
+			transform.position = position;
 			
 			rigidbody.useGravity = false;
 			rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
@@ -316,9 +316,9 @@ public class PlayerController : MonoBehaviour
 		// The collision slows the bike down, so leaving the obstacle restores the nitro speed.
 		if(other.transform.tag.Equals("ColliderDead") && skillHulk)
 		{
-			Vector3 xe = rigidbody.velocity;
-			xe.z = motoSpeed*holdNitroSpeed;
-			rigidbody.velocity = xe;
+			Vector3 velocity = rigidbody.velocity;
+			velocity.z = motoSpeed*holdNitroSpeed;
+			rigidbody.velocity = velocity;
 		}
 	}
 	
@@ -444,9 +444,9 @@ public class PlayerController : MonoBehaviour
 		disableNitro = false;
 		nitro.SetActive(true);
 		soundManager.ChangeToNitroSound();
-		Vector3 xe = rigidbody.velocity;
-		xe.z = motoSpeed * holdNitroSpeed;
-		rigidbody.velocity = xe;
+		Vector3 velocity = rigidbody.velocity;
+		velocity.z = motoSpeed * holdNitroSpeed;
+		rigidbody.velocity = velocity;
 		rigidbody.freezeRotation = true;
 	}
 	
@@ -476,14 +476,14 @@ public class PlayerController : MonoBehaviour
 		rigidbody.freezeRotation = true;
 		
 		moto.localRotation = Quaternion.Euler(0, 0, 0);
-		flagTitle = false;
+		flagTilt = false;
 		
 		// The bike respawns in the lane centre, at its start height, at the distance where it
 		// crashed.
-		Vector3 xe = deadToReborn;
-		xe.x = 0;
-		xe.y = playerPositionToReborn;
-		transform.position = xe;
+		Vector3 position = deadToReborn;
+		position.x = 0;
+		position.y = playerPositionToReborn;
+		transform.position = position;
 		transform.rotation = Quaternion.Euler(0, 0, 0);
 		
 		CameraScript.Reset();
