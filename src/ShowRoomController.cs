@@ -92,9 +92,9 @@ public class ShowRoomController : MonoBehaviour
 		{
 			// Dragging turns the bike by the finger's horizontal movement in degrees. Otherwise it
 			// spins at 50° per second.
-			Vector3 _xe = ListXe[xe].transform.eulerAngles;
-			_xe.y -= Input.GetTouch(0).deltaPosition.x;
-			ListXe[xe].transform.eulerAngles = _xe;
+			Vector3 angles = ListXe[xe].transform.eulerAngles;
+			angles.y -= Input.GetTouch(0).deltaPosition.x;
+			ListXe[xe].transform.eulerAngles = angles;
 		}
 		else // Tay rời đt
 		{

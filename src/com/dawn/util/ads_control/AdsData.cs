@@ -30,27 +30,27 @@ namespace com.dawn.util.ads_control
         /// </summary>
         public AdsData.ADS_TYPE getAdsID()
         {
-            float _a = adsCompanyWeight;
-            float _b = adsCompanyWeight + adsPartner_1_Weight;
-            float _c = adsCompanyWeight + adsPartner_1_Weight + adsPartner_2_Weight;
-            float _d = adsCompanyWeight + adsPartner_1_Weight + adsPartner_2_Weight + adsPartner_3_Weight;
+            float _companyEnd = adsCompanyWeight;
+            float _partner1End = adsCompanyWeight + adsPartner_1_Weight;
+            float _partner2End = adsCompanyWeight + adsPartner_1_Weight + adsPartner_2_Weight;
+            float _partner3End = adsCompanyWeight + adsPartner_1_Weight + adsPartner_2_Weight + adsPartner_3_Weight;
 
             float _currentRandomValue = UnityEngine.Random.Range(0f, 1f);
 
-            // Range(0f,1f) can return 1, so the last band is closed at _d to still catch it.
-            if (_currentRandomValue >= 0f && _currentRandomValue < _a)
+            // Range(0f,1f) can return 1, so the last band is closed at _partner3End to still catch it.
+            if (_currentRandomValue >= 0f && _currentRandomValue < _companyEnd)
             {
                 return ADS_TYPE.COMPANY;
             }
-            else if (_currentRandomValue >= _a && _currentRandomValue < _b)
+            else if (_currentRandomValue >= _companyEnd && _currentRandomValue < _partner1End)
             {
                 return ADS_TYPE.PARTNER_1;
             }
-            else if (_currentRandomValue >= _b && _currentRandomValue < _c)
+            else if (_currentRandomValue >= _partner1End && _currentRandomValue < _partner2End)
             {
                 return ADS_TYPE.PARTNER_2;
             }
-            else if (_currentRandomValue >= _c && _currentRandomValue <= _d)
+            else if (_currentRandomValue >= _partner2End && _currentRandomValue <= _partner3End)
             {
                 return ADS_TYPE.PARTNER_3;
             }
