@@ -12,10 +12,6 @@ public class AdsManager
     public static string errorDescription = string.Empty;
     private static bool isShowLargeAd = false;
 
-    public AdsManager()
-    {
-    }
-
     public static void preloadFullAd()
     {
         GoogleAnalytics.LogScreen("Request Full Ad");

@@ -4,7 +4,7 @@
 /// </summary>
 public static class GameData
 {
-	public static byte MOTO; // Xe dang chon, tu ShowRoomController.xe
+	public static byte MOTO; // The chosen bike, from ShowRoomController.xe
 	public static int score, bestScore, scoreToBuyItem, skillCount, deadCount;
 	// 1 = owned. Bike 0 is owned from the start.
 	public static int[] buyXe = { 1, 0, 0, 0, 0, 0 };
